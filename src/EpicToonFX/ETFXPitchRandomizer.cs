@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace EpicToonFX
+{
+	public class ETFXPitchRandomizer : MonoBehaviour {
+		
+		public float randomPercent = 10;
+		
+		void Start () {
+			// Scales the existing pitch by up to ±randomPercent percent. At 10, a pitch of 1 lands
+			// between 0.9 and 1.1.
+			transform.GetComponent<AudioSource>().pitch *= 1+Random.Range(-randomPercent/100, randomPercent/100);
+		}
+	}
+}
