@@ -25,4 +25,9 @@ namespace _CalnoNex_NeverRage{
 	public interface IDamagable{
 		void TakeDamage(float amount);
 	}
+	/// <summary>
+	/// Marks a character the player can look at; Player_ViewRayCaster looks for it on what its ray hits.
+	/// </summary>
+	public interface Ai_Interface{
+	}
 }

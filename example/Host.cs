@@ -1,0 +1,385 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    /// <summary>
+    /// The host's devices as commands: keys, mouse, clicks, typing, trigger contacts, time, scene
+    /// loads, and the screen printed as text.
+    /// </summary>
+    public class Host
+    {
+        static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
+
+        readonly TextWriter output;
+        readonly Stopwatch clock = Stopwatch.StartNew();
+        double nextFrame;
+
+        /// <summary>True: frames are paced to real time; false: they run at once.</summary>
+        public bool RealTime;
+
+        public Host(TextWriter output)
+        {
+            this.output = output;
+        }
+
+        /// <summary>Runs one frame, waiting for its time when RealTime is set.</summary>
+        public void Frame()
+        {
+            EngineHost.Step();
+            if (!RealTime)
+            {
+                return;
+            }
+            nextFrame += EngineHost.FrameTime;
+            double now = clock.Elapsed.TotalSeconds;
+            if (nextFrame > now)
+            {
+                Thread.Sleep(TimeSpan.FromSeconds(nextFrame - now));
+            }
+            else if (now - nextFrame > 0.25)
+            {
+                // Too far behind (a slow frame): start pacing again from now.
+                nextFrame = now;
+            }
+        }
+
+        /// <summary>Runs one command line; false after quit or once the game asked to quit.</summary>
+        public bool Execute(string line)
+        {
+            string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return !EngineHost.QuitRequested;
+            }
+            string command = words[0].ToLowerInvariant();
+            string answer = null;
+            switch (command)
+            {
+                case "quit":
+                    return false;
+                case "show":
+                    output.Write(words.Length > 1 ? Show(words[1]) : Show());
+                    break;
+                case "wait":
+                    if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, Invariant, out float seconds))
+                    {
+                        answer = "usage: wait SECONDS";
+                        break;
+                    }
+                    int frames = (int)Math.Ceiling(seconds / EngineHost.FrameTime - 1e-4);
+                    for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
+                    {
+                        Frame();
+                    }
+                    break;
+                case "load":
+                    if (words.Length < 2)
+                    {
+                        answer = "usage: load SCENE";
+                        break;
+                    }
+                    EngineHost.LoadScene(words[1]);
+                    break;
+                default:
+                    answer = Input(command, words, line);
+                    break;
+            }
+            if (answer != null)
+            {
+                output.WriteLine(answer);
+            }
+            return !EngineHost.QuitRequested;
+        }
+
+        /// <summary>The input commands; each runs one frame when accepted. Returns a refusal or null.</summary>
+        string Input(string command, string[] words, string line)
+        {
+            switch (command)
+            {
+                case "click":
+                {
+                    if (words.Length < 2)
+                    {
+                        return "usage: click NAME";
+                    }
+                    var go = EngineHost.Find(words[1]);
+                    if (go == null)
+                    {
+                        return "unknown object " + words[1];
+                    }
+                    if (go.GetComponent<Button>() != null)
+                    {
+                        if (!EngineHost.Click(go))
+                        {
+                            return words[1] + " does not take clicks";
+                        }
+                    }
+                    else if (go.GetComponent<Toggle>() != null)
+                    {
+                        if (!EngineHost.Toggle(go))
+                        {
+                            return words[1] + " does not take clicks";
+                        }
+                    }
+                    else
+                    {
+                        return words[1] + " is not clickable";
+                    }
+                    break;
+                }
+                case "type":
+                {
+                    if (words.Length < 2)
+                    {
+                        return "usage: type NAME TEXT";
+                    }
+                    var go = EngineHost.Find(words[1]);
+                    if (go == null)
+                    {
+                        return "unknown object " + words[1];
+                    }
+                    if (go.GetComponent<InputField>() == null)
+                    {
+                        return words[1] + " is not an input field";
+                    }
+                    // The text is the rest of the line after the name.
+                    string rest = line.TrimStart();
+                    rest = rest.Substring(words[0].Length).TrimStart().Substring(words[1].Length).TrimStart();
+                    if (!EngineHost.Type(go, rest))
+                    {
+                        return words[1] + " is not interactable";
+                    }
+                    break;
+                }
+                case "press":
+                case "hold":
+                case "release":
+                {
+                    if (words.Length < 2 || !TryKey(words[1], out KeyCode key))
+                    {
+                        return "unknown key " + (words.Length > 1 ? words[1] : "");
+                    }
+                    if (command == "press")
+                    {
+                        EngineHost.Press(key);
+                    }
+                    else if (command == "hold")
+                    {
+                        EngineHost.Hold(key);
+                    }
+                    else
+                    {
+                        EngineHost.Release(key);
+                    }
+                    break;
+                }
+                case "mouse":
+                {
+                    if (words.Length < 3 || !float.TryParse(words[1], NumberStyles.Float, Invariant, out float dx)
+                        || !float.TryParse(words[2], NumberStyles.Float, Invariant, out float dy))
+                    {
+                        return "usage: mouse DX DY";
+                    }
+                    EngineHost.MouseDelta(dx, dy);
+                    break;
+                }
+                case "mousebutton":
+                {
+                    if (words.Length < 3 || !int.TryParse(words[1], out int button) || (words[2] != "down" && words[2] != "up"))
+                    {
+                        return "usage: mousebutton N down|up";
+                    }
+                    EngineHost.MouseButton(button, words[2] == "down");
+                    break;
+                }
+                case "enter":
+                case "exit":
+                {
+                    if (words.Length < 3)
+                    {
+                        return "usage: " + command + " TRIGGER OTHER";
+                    }
+                    var trigger = EngineHost.Find(words[1]);
+                    var other = EngineHost.Find(words[2]);
+                    if (trigger == null || other == null)
+                    {
+                        return "unknown object " + (trigger == null ? words[1] : words[2]);
+                    }
+                    bool touched = command == "enter" ? EngineHost.TriggerEnter(trigger, other) : EngineHost.TriggerExit(trigger, other);
+                    if (!touched)
+                    {
+                        return "no contact: both need to be active with an enabled collider, " + words[1] + "'s a trigger";
+                    }
+                    break;
+                }
+                default:
+                    return "unknown command " + words[0];
+            }
+            Frame();
+            return null;
+        }
+
+        static bool TryKey(string name, out KeyCode key)
+        {
+            return Enum.TryParse(name, true, out key) && !char.IsDigit(name[0]) && Enum.IsDefined(typeof(KeyCode), key);
+        }
+
+        /// <summary>The screen: active texts, buttons, input fields, images, sliders, toggles, cursor and screen size.</summary>
+        public string Show()
+        {
+            var text = new StringBuilder();
+            foreach (var go in EngineHost.Objects)
+            {
+                if (!go.activeInHierarchy)
+                {
+                    continue;
+                }
+                foreach (var component in go.GetComponents<Component>())
+                {
+                    string state = UiState(component);
+                    if (state != null && (!(component is Behaviour behaviour) || behaviour.enabled))
+                    {
+                        text.Append(go.name).Append(": ").AppendLine(state);
+                    }
+                }
+            }
+            text.Append("Cursor: ").Append(Cursor.lockState).Append(Cursor.visible ? ", visible" : ", hidden").AppendLine();
+            text.Append("Screen: ").Append(Screen.width).Append('x').Append(Screen.height).AppendLine(Screen.fullScreen ? ", fullscreen" : ", windowed");
+            return text.ToString();
+        }
+
+        /// <summary>One object: active, position, angles, animator parameters and its components' state.</summary>
+        public string Show(string name)
+        {
+            var go = EngineHost.Find(name);
+            if (go == null)
+            {
+                return "unknown object " + name + Environment.NewLine;
+            }
+            var text = new StringBuilder();
+            text.Append(name).Append(": active ").Append(go.activeInHierarchy).Append(" (self ").Append(go.activeSelf).Append(")")
+                .Append(", position ").Append(Vec(go.transform.position)).Append(", angles ").Append(Vec(go.transform.eulerAngles)).AppendLine();
+            foreach (var component in go.GetComponents<Component>())
+            {
+                text.Append("  ").Append(component.GetType().Name);
+                if (component is Behaviour behaviour)
+                {
+                    text.Append(behaviour.enabled ? " enabled" : " disabled");
+                }
+                string state = UiState(component) ?? OtherState(component);
+                if (!string.IsNullOrEmpty(state))
+                {
+                    text.Append(": ").Append(state);
+                }
+                text.AppendLine();
+            }
+            return text.ToString();
+        }
+
+        static string UiState(Component component)
+        {
+            switch (component)
+            {
+                case Text label:
+                    return "text \"" + label.text + "\" " + Colour(label.color);
+                case Button button:
+                    return "button, " + (button.interactable && button.isActiveAndEnabled ? "takes clicks" : "no clicks");
+                case InputField field:
+                    string content = field.contentType == InputField.ContentType.Password ? new string('*', field.text.Length) : field.text;
+                    return "input \"" + content + "\" (" + field.contentType + "), " + (field.interactable ? "interactable" : "locked");
+                case Image image:
+                    return "image " + Colour(image.color) + ", fill " + Num(image.fillAmount) + ", alpha " + Num(image.canvasRenderer.GetAlpha());
+                case Slider slider:
+                    return "slider " + Num(slider.value) + " (" + Num(slider.minValue) + ".." + Num(slider.maxValue) + ")";
+                case Toggle toggle:
+                    return "toggle " + (toggle.isOn ? "on" : "off") + ", " + (toggle.interactable ? "interactable" : "locked");
+                default:
+                    return null;
+            }
+        }
+
+        static string OtherState(Component component)
+        {
+            switch (component)
+            {
+                case Animator animator:
+                    var parameters = new StringBuilder();
+                    foreach (var (name, value) in animator.Parameters)
+                    {
+                        parameters.Append(parameters.Length > 0 ? ", " : "").Append(name).Append('=')
+                            .Append(value is float f ? Num(f) : value);
+                    }
+                    return parameters.ToString();
+                case Light light:
+                    return "intensity " + Num(light.intensity);
+                case AudioSource audio:
+                    return "pitch " + Num(audio.pitch);
+                case CharacterController controller:
+                    return (controller.enabled ? "enabled" : "disabled") + ", grounded " + controller.isGrounded + ", velocity " + Vec(controller.velocity);
+                case Collider collider:
+                    return (collider.enabled ? "enabled" : "disabled") + (collider.isTrigger ? ", trigger" : "");
+                case Transform:
+                    return null;
+                default:
+                    return PublicFields(component);
+            }
+        }
+
+        /// <summary>A game script's public fields of plain types.</summary>
+        static string PublicFields(object component)
+        {
+            var text = new StringBuilder();
+            foreach (var field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                var type = field.FieldType;
+                object value = field.GetValue(component);
+                if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Vector3))
+                {
+                    text.Append(text.Length > 0 ? ", " : "").Append(field.Name).Append('=')
+                        .Append(value is float f ? Num(f) : value is Vector3 v ? Vec(v) : value);
+                }
+                else if (value is ScriptableObject asset && asset != null)
+                {
+                    // An asset's own plain fields, e.g. the zone's progress flags.
+                    text.Append(text.Length > 0 ? ", " : "").Append(field.Name).Append(" {").Append(PublicFields(asset)).Append('}');
+                }
+            }
+            return text.ToString();
+        }
+
+        static string Num(float value)
+        {
+            return value.ToString("0.###", Invariant);
+        }
+
+        static string Vec(Vector3 v)
+        {
+            return "(" + Num(v.x) + ", " + Num(v.y) + ", " + Num(v.z) + ")";
+        }
+
+        static string Colour(Color c)
+        {
+            (string name, Color colour)[] named =
+            {
+                ("white", Color.white), ("black", Color.black), ("red", Color.red), ("green", Color.green),
+                ("blue", Color.blue), ("cyan", Color.cyan), ("yellow", Color.yellow), ("clear", Color.clear),
+            };
+            foreach (var (name, colour) in named)
+            {
+                if (c.r == colour.r && c.g == colour.g && c.b == colour.b && c.a == colour.a)
+                {
+                    return name;
+                }
+            }
+            return "rgba(" + Num(c.r) + ", " + Num(c.g) + ", " + Num(c.b) + ", " + Num(c.a) + ")";
+        }
+    }
+}

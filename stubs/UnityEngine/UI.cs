@@ -1,0 +1,289 @@
+// Stand-in for the Unity engine's UI: UnityEngine.Events (UnityEvent), UnityEngine.UI (components that keep their
+// state: Text, Image with alpha cross-fades, Button, Toggle, Slider, InputField, Canvas) and UnityEngine.EventSystems.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [Serializable]
+    public class UnityEvent
+    {
+        List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToArray())
+            {
+                call();
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0>
+    {
+        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray())
+            {
+                call(arg0);
+            }
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    /// <summary>Keeps the alpha a Graphic is drawn with.</summary>
+    public class CanvasRenderer : Component
+    {
+        float alpha = 1f;
+
+        public void SetAlpha(float alpha) { this.alpha = alpha; }
+        public float GetAlpha() { return alpha; }
+    }
+
+    public class Canvas : Behaviour
+    {
+    }
+
+    [RequireComponent(typeof(CanvasRenderer))]
+    public class Graphic : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+
+        public CanvasRenderer canvasRenderer
+        {
+            get
+            {
+                CanvasRenderer cr = GetComponent<CanvasRenderer>();
+                return cr != null ? cr : gameObject.AddComponent<CanvasRenderer>();
+            }
+        }
+
+        /// <summary>Moves the canvas renderer's alpha linearly to the target over duration seconds of game time.</summary>
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            EngineHost.StartFade(canvasRenderer, alpha, duration);
+        }
+    }
+
+    public class MaskableGraphic : Graphic
+    {
+    }
+
+    public class Text : MaskableGraphic
+    {
+        public string text { get; set; } = "";
+        public int fontSize { get; set; } = 14;
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type
+        {
+            Simple,
+            Sliced,
+            Tiled,
+            Filled
+        }
+
+        float fill = 1f;
+
+        public Sprite sprite { get; set; }
+        public Type type { get; set; }
+
+        public float fillAmount
+        {
+            get { return fill; }
+            set { fill = Mathf.Clamp01(value); }
+        }
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable { get; set; } = true;
+    }
+
+    public class Button : Selectable
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+    }
+
+    public class Toggle : Selectable
+    {
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        bool on;
+
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+
+        /// <summary>Setting a different value fires onValueChanged.</summary>
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (value != on)
+                {
+                    on = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        float min;
+        float max = 1f;
+        float current;
+        bool whole;
+
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+
+        public float minValue
+        {
+            get { return min; }
+            set { min = value; Set(current); }
+        }
+
+        public float maxValue
+        {
+            get { return max; }
+            set { max = value; Set(current); }
+        }
+
+        public bool wholeNumbers
+        {
+            get { return whole; }
+            set { whole = value; Set(current); }
+        }
+
+        /// <summary>Clamped to minValue..maxValue; a change fires onValueChanged.</summary>
+        public float value
+        {
+            get { return current; }
+            set { Set(value); }
+        }
+
+        void Set(float v)
+        {
+            v = Mathf.Clamp(v, min, max);
+            if (whole)
+            {
+                v = Mathf.Round(v);
+            }
+            if (v != current)
+            {
+                current = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public enum ContentType
+        {
+            Standard,
+            Autocorrected,
+            IntegerNumber,
+            DecimalNumber,
+            Alphanumeric,
+            Name,
+            EmailAddress,
+            Password,
+            Pin,
+            Custom
+        }
+
+        [Serializable]
+        public class OnChangeEvent : UnityEvent<string>
+        {
+        }
+
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
+        string content = "";
+
+        public ContentType contentType { get; set; }
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+
+        /// <summary>A change fires onValueChanged.</summary>
+        public string text
+        {
+            get { return content; }
+            set
+            {
+                string v = value ?? "";
+                if (v != content)
+                {
+                    content = v;
+                    onValueChanged.Invoke(v);
+                }
+            }
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    /// <summary>The scene's event system; IsPointerOverGameObject reports the settable pointerOverGameObject.</summary>
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current { get; set; }
+
+        public bool pointerOverGameObject;
+
+        public bool IsPointerOverGameObject()
+        {
+            return pointerOverGameObject;
+        }
+
+        void OnEnable()
+        {
+            current = this;
+        }
+
+        void OnDisable()
+        {
+            if (current == this)
+            {
+                current = null;
+            }
+        }
+    }
+}
