@@ -106,54 +106,36 @@ namespace Example
             {
                 case "click":
                 {
-                    if (words.Length < 2)
-                    {
-                        return "usage: click NAME";
-                    }
-                    var go = EngineHost.Find(words[1]);
+                    var go = words.Length > 1 ? EngineHost.Find(words[1]) : null;
                     if (go == null)
                     {
-                        return "unknown object " + words[1];
+                        return words.Length > 1 ? "unknown object " + words[1] : "usage: click NAME";
                     }
-                    if (go.GetComponent<Button>() != null)
-                    {
-                        if (!EngineHost.Click(go))
-                        {
-                            return words[1] + " does not take clicks";
-                        }
-                    }
-                    else if (go.GetComponent<Toggle>() != null)
-                    {
-                        if (!EngineHost.Toggle(go))
-                        {
-                            return words[1] + " does not take clicks";
-                        }
-                    }
-                    else
+                    bool isButton = go.GetComponent<Button>() != null;
+                    if (!isButton && go.GetComponent<Toggle>() == null)
                     {
                         return words[1] + " is not clickable";
+                    }
+                    if (!(isButton ? EngineHost.Click(go) : EngineHost.Toggle(go)))
+                    {
+                        return words[1] + " does not take clicks";
                     }
                     break;
                 }
                 case "type":
                 {
-                    if (words.Length < 2)
-                    {
-                        return "usage: type NAME TEXT";
-                    }
-                    var go = EngineHost.Find(words[1]);
+                    var go = words.Length > 1 ? EngineHost.Find(words[1]) : null;
                     if (go == null)
                     {
-                        return "unknown object " + words[1];
+                        return words.Length > 1 ? "unknown object " + words[1] : "usage: type NAME TEXT";
                     }
                     if (go.GetComponent<InputField>() == null)
                     {
                         return words[1] + " is not an input field";
                     }
                     // The text is the rest of the line after the name.
-                    string rest = line.TrimStart();
-                    rest = rest.Substring(words[0].Length).TrimStart().Substring(words[1].Length).TrimStart();
-                    if (!EngineHost.Type(go, rest))
+                    string text = line.TrimStart().Substring(words[0].Length).TrimStart().Substring(words[1].Length).TrimStart();
+                    if (!EngineHost.Type(go, text))
                     {
                         return words[1] + " is not interactable";
                     }
@@ -163,7 +145,7 @@ namespace Example
                 case "hold":
                 case "release":
                 {
-                    if (words.Length < 2 || !TryKey(words[1], out KeyCode key))
+                    if (words.Length < 2 || !Enum.TryParse(words[1], true, out KeyCode key) || char.IsDigit(words[1][0]))
                     {
                         return "unknown key " + (words.Length > 1 ? words[1] : "");
                     }
@@ -182,7 +164,6 @@ namespace Example
                     break;
                 }
                 case "mouse":
-                {
                     if (words.Length < 3 || !float.TryParse(words[1], NumberStyles.Float, Invariant, out float dx)
                         || !float.TryParse(words[2], NumberStyles.Float, Invariant, out float dy))
                     {
@@ -190,16 +171,13 @@ namespace Example
                     }
                     EngineHost.MouseDelta(dx, dy);
                     break;
-                }
                 case "mousebutton":
-                {
                     if (words.Length < 3 || !int.TryParse(words[1], out int button) || (words[2] != "down" && words[2] != "up"))
                     {
                         return "usage: mousebutton N down|up";
                     }
                     EngineHost.MouseButton(button, words[2] == "down");
                     break;
-                }
                 case "enter":
                 case "exit":
                 {
@@ -213,8 +191,7 @@ namespace Example
                     {
                         return "unknown object " + (trigger == null ? words[1] : words[2]);
                     }
-                    bool touched = command == "enter" ? EngineHost.TriggerEnter(trigger, other) : EngineHost.TriggerExit(trigger, other);
-                    if (!touched)
+                    if (!(command == "enter" ? EngineHost.TriggerEnter(trigger, other) : EngineHost.TriggerExit(trigger, other)))
                     {
                         return "no contact: both need to be active with an enabled collider, " + words[1] + "'s a trigger";
                     }
@@ -225,11 +202,6 @@ namespace Example
             }
             Frame();
             return null;
-        }
-
-        static bool TryKey(string name, out KeyCode key)
-        {
-            return Enum.TryParse(name, true, out key) && !char.IsDigit(name[0]) && Enum.IsDefined(typeof(KeyCode), key);
         }
 
         /// <summary>The screen: active texts, buttons, input fields, images, sliders, toggles, cursor and screen size.</summary>
@@ -345,6 +317,11 @@ namespace Example
                 {
                     text.Append(text.Length > 0 ? ", " : "").Append(field.Name).Append('=')
                         .Append(value is float f ? Num(f) : value is Vector3 v ? Vec(v) : value);
+                }
+                else if (type == typeof(GameObject))
+                {
+                    var target = value as GameObject;
+                    text.Append(text.Length > 0 ? ", " : "").Append(field.Name).Append('=').Append(target != null ? target.name : "null");
                 }
                 else if (value is ScriptableObject asset && asset != null)
                 {

@@ -122,14 +122,16 @@ namespace GameServer
     }
 
     /// <summary>
-    /// One Socket.IO connection: sends the open and connect packets, reads events and hands them to Handle under
+    /// One Socket.IO connection: answers the client's connect with the open and connect packets, reads events and hands them to Handle under
     /// the shared lock.
     /// </summary>
     internal abstract class Session : WebSocketBehavior
     {
         internal StandIn standIn;
 
-        protected override void OnOpen()
+        // The client's namespace connect opens the conversation: the package's client stalls on a frame that
+        // arrives before it has finished opening.
+        private void Welcome()
         {
             string open = "{\"sid\":\"" + StandIn.NewToken() + "\",\"upgrades\":[],\"pingInterval\":25000,\"pingTimeout\":20000}";
             Send(standIn.Encoder.Encode(new Packet { enginePacketType = EnginePacketType.OPEN }) + open);
@@ -145,6 +147,11 @@ namespace GameServer
             }
             catch (SocketIOException)
             {
+                return;
+            }
+            if (packet.enginePacketType == EnginePacketType.MESSAGE && packet.socketPacketType == SocketPacketType.CONNECT)
+            {
+                Welcome();
                 return;
             }
             if (packet.enginePacketType != EnginePacketType.MESSAGE || packet.socketPacketType != SocketPacketType.EVENT || packet.json == null)

@@ -173,7 +173,14 @@ namespace SocketIO
         {
             started = true;
             // The package's ConnectAsync uses delegate BeginInvoke, which .NET does not support; a task does the same.
-            Task.Run(() => socket.Connect());
+            Task.Run(() =>
+            {
+                socket.Connect();
+                // A frame that reaches the package while it is still opening goes to BeginInvoke too and stalls the
+                // socket, so the namespace connect (as a Socket.IO v5 client sends it) goes out once the socket is open,
+                // and the server speaks after it. Send does nothing if the connect failed.
+                socket.Send(encoder.Encode(new Packet { enginePacketType = EnginePacketType.MESSAGE, socketPacketType = SocketPacketType.CONNECT }));
+            });
         }
 
         public virtual void Update()
