@@ -40,6 +40,9 @@ namespace _CalnoNex_NeverRage
             // The delay is reset once per scene, so the tutorial can fire only one time unless
             // time is raised again.
             time = 0.6f; //initiate our time for each player
+
+            //Arm the delay when the player lands from a fall
+            Falling._Script.AnnoucedEvent_Fell += StartTimer;
         }//End Of Start
 
         void Update()

@@ -28,5 +28,11 @@ namespace _CalnoNex_NeverRage
             }
 
         }//End of on Enable.
+
+        private void OnTriggerEnter(Collider other)
+        {
+            //The player reached the chest, so its item is collected
+            OnItemCollected();
+        }
     }//End of class
 }//End of NameSpace

@@ -30,7 +30,7 @@ namespace _CalnoNex_NeverRage
 
         private void OnTriggerEnter(Collider other)
         {
-            
+            PlayerEntersAlter_TriggerSphere();
         }
 
         private void OnTriggerStay(Collider other)
