@@ -177,7 +177,8 @@ namespace Example
             var local = Obj("LocalPlayer");
             local.AddComponent<CharacterController>();
             local.AddComponent<FlightControllerManager>();
-            local.AddComponent<Falling>();
+            // Space is also the dialogue key: a tap's hop lands at about 7.6, so only a longer rise hurts.
+            local.AddComponent<Falling>().PlayerMaxLandingMagnitude = 8;
             local.AddComponent<PlayerConditionManager>();
             var popUps = local.AddComponent<PopUpText_Manager>();
             var pool = local.AddComponent<PoolManager>();
