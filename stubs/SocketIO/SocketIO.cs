@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -177,8 +178,10 @@ namespace SocketIO
             {
                 socket.Connect();
                 // A frame that reaches the package while it is still opening goes to BeginInvoke too and stalls the
-                // socket, so the namespace connect (as a Socket.IO v5 client sends it) goes out once the socket is open,
-                // and the server speaks after it. Send does nothing if the connect failed.
+                // socket (the server's side ends the connection), so the namespace connect (as a Socket.IO v5 client
+                // sends it) goes out once both ends have opened, and the server speaks after it. Send does nothing if
+                // the connect failed.
+                Thread.Sleep(100);
                 socket.Send(encoder.Encode(new Packet { enginePacketType = EnginePacketType.MESSAGE, socketPacketType = SocketPacketType.CONNECT }));
             });
         }
