@@ -80,6 +80,9 @@ namespace Example
                         Frame();
                     }
                     break;
+                case "call":
+                    answer = Call(words);
+                    break;
                 case "load":
                     if (words.Length < 2)
                     {
@@ -97,6 +100,40 @@ namespace Example
                 output.WriteLine(answer);
             }
             return !EngineHost.QuitRequested;
+        }
+
+        /// <summary>
+        /// Calls a public method of a component on the object, as a UnityEvent wired in the Inspector would, for the
+        /// methods nothing in the game calls. Arguments: numbers, true/false, x,y for a Vector2, else text.
+        /// </summary>
+        static string Call(string[] words)
+        {
+            var go = words.Length > 2 ? EngineHost.Find(words[1]) : null;
+            if (go == null)
+            {
+                return words.Length > 2 ? "unknown object " + words[1] : "usage: call NAME METHOD [ARGS]";
+            }
+            foreach (var component in go.GetComponents<Component>())
+            {
+                var method = component.GetType().GetMethod(words[2], BindingFlags.Public | BindingFlags.Instance);
+                if (method == null || method.GetParameters().Length != words.Length - 3)
+                {
+                    continue;
+                }
+                var parameters = method.GetParameters();
+                var args = new object[parameters.Length];
+                for (int i = 0; i < args.Length; i++)
+                {
+                    string word = words[i + 3];
+                    Type type = parameters[i].ParameterType;
+                    args[i] = type == typeof(Vector2)
+                        ? new Vector2(float.Parse(word.Split(',')[0], Invariant), float.Parse(word.Split(',')[1], Invariant))
+                        : Convert.ChangeType(word, type, Invariant);
+                }
+                object result = method.Invoke(component, args);
+                return method.ReturnType == typeof(void) ? null : words[2] + " = " + (result is float f ? Num(f) : result);
+            }
+            return go.name + " has no method " + words[2] + " taking " + (words.Length - 3) + " arguments";
         }
 
         /// <summary>The input commands; each runs one frame when accepted. Returns a refusal or null.</summary>
@@ -223,6 +260,11 @@ namespace Example
                     }
                 }
             }
+            foreach (var (position, image) in EngineHost.GuiDraws)
+            {
+                text.Append("GUI: ").Append(image != null ? image.name : "texture").Append(" at (").Append(Num(position.x)).Append(", ")
+                    .Append(Num(position.y)).Append(", ").Append(Num(position.width)).Append(", ").Append(Num(position.height)).AppendLine(")");
+            }
             text.Append("Cursor: ").Append(Cursor.lockState).Append(Cursor.visible ? ", visible" : ", hidden").AppendLine();
             text.Append("Screen: ").Append(Screen.width).Append('x').Append(Screen.height).AppendLine(Screen.fullScreen ? ", fullscreen" : ", windowed");
             return text.ToString();
@@ -290,6 +332,8 @@ namespace Example
                             .Append(value is float f ? Num(f) : value);
                     }
                     return parameters.ToString();
+                case MeshFilter filter:
+                    return filter.sharedMesh != null ? "mesh \"" + filter.sharedMesh.name + "\" #" + filter.sharedMesh.GetInstanceID() : "no mesh";
                 case Light light:
                     return "intensity " + Num(light.intensity);
                 case AudioSource audio:

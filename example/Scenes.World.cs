@@ -229,7 +229,7 @@ namespace Example
             SetField(dash, "dashDuration", 0.3f);
 
             var meshSource = Obj("MeshSource");
-            meshSource.AddComponent<MeshFilter>().sharedMesh = new Mesh();
+            meshSource.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = "Blank" };
             var meshSwap = Obj("MeshSwap");
             meshSwap.AddComponent<MeshFilter>();
             meshSwap.AddComponent<MeshSwap>().objMesh = meshSource;
@@ -239,7 +239,7 @@ namespace Example
             lerp.lerpTime = 2;
 
             var crossHair = At(Obj("CrossHair"), 0, 2, 5).AddComponent<CrossHair>();
-            SetField(crossHair, "image", new Texture2D(16, 16));
+            SetField(crossHair, "image", new Texture2D(16, 16) { name = "CrossHairTexture" });
             SetField(crossHair, "size", 32);
             SetField(crossHair, "minAngle", -20f);
             SetField(crossHair, "maxAngle", 20f);
