@@ -52,6 +52,8 @@ namespace GameServer
             auth.AddWebSocketService<AuthSession>(Path, session => session.standIn = this);
             world = new WebSocketServer("ws://127.0.0.1:" + worldPort);
             world.AddWebSocketService<WorldSession>(Path, session => session.standIn = this);
+            // A client that goes away without a close frame is not the servers' error; the package would log it as fatal.
+            auth.Log.Output = world.Log.Output = (data, file) => { };
             auth.Start();
             world.Start();
         }
