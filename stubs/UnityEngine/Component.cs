@@ -22,12 +22,6 @@ namespace UnityEngine
             get { return owner.transform; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         internal override string GetName()
         {
             return owner == null ? "" : owner.name;
@@ -41,24 +35,9 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return owner.CompareTag(tag);
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -188,25 +167,6 @@ namespace UnityEngine
             foreach (Coroutine c in EngineHost.coroutines)
             {
                 if (c.owner == this && c.routine == routine)
-                {
-                    c.done = true;
-                }
-            }
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this)
-            {
-                routine.done = true;
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in EngineHost.coroutines)
-            {
-                if (c.owner == this)
                 {
                     c.done = true;
                 }

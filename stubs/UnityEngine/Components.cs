@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the plain built-in components and assets the scripts touch (Animator keeps its
-// parameters, Camera projects points, Light, AudioSource, Mesh/MeshFilter, Renderer, Texture, Sprite) and GUI.
+// parameters, Camera projects points, Light, AudioSource, Mesh/MeshFilter, Texture, Sprite) and GUI.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -62,21 +62,11 @@ namespace UnityEngine
         }
 
         public void SetBool(string name, bool value) { Set(StringToHash(name), value); }
-        public void SetBool(int id, bool value) { Set(id, value); }
         public bool GetBool(string name) { return Get<bool>(StringToHash(name)); }
-        public bool GetBool(int id) { return Get<bool>(id); }
         public void SetFloat(string name, float value) { Set(StringToHash(name), value); }
-        public void SetFloat(int id, float value) { Set(id, value); }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { Set(StringToHash(name), value); }
         public void SetFloat(int id, float value, float dampTime, float deltaTime) { Set(id, value); }
         public float GetFloat(string name) { return Get<float>(StringToHash(name)); }
-        public float GetFloat(int id) { return Get<float>(id); }
-        public void SetInteger(string name, int value) { Set(StringToHash(name), value); }
-        public void SetInteger(int id, int value) { Set(id, value); }
-        public int GetInteger(string name) { return Get<int>(StringToHash(name)); }
-        public int GetInteger(int id) { return Get<int>(id); }
-        public void SetTrigger(string name) { Set(StringToHash(name), true); }
-        public void SetTrigger(int id) { Set(id, true); }
     }
 
     public class Camera : Behaviour
@@ -131,63 +121,22 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        Mesh own;
-
         public Mesh sharedMesh { get; set; }
-
-        /// <summary>This filter's own copy of the shared mesh, made on first use.</summary>
-        public Mesh mesh
-        {
-            get
-            {
-                if (own == null || own != sharedMesh)
-                {
-                    own = sharedMesh == null ? new Mesh() : Instantiate(sharedMesh);
-                    sharedMesh = own;
-                }
-                return own;
-            }
-            set
-            {
-                own = value;
-                sharedMesh = value;
-            }
-        }
-    }
-
-    public class Renderer : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
-
-    public class MeshRenderer : Renderer
-    {
     }
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
 
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect };
-        }
     }
 
     public static class GUI

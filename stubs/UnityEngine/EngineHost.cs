@@ -26,7 +26,6 @@ namespace UnityEngine
         internal static int frameCount;
 
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly List<string> sceneOrder = new List<string>();
         static readonly List<Fade> fades = new List<Fade>();
         static readonly ConcurrentDictionary<(System.Type, string), MethodInfo> messages = new ConcurrentDictionary<(System.Type, string), MethodInfo>();
         static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -63,10 +62,6 @@ namespace UnityEngine
 
         public static void AddScene(string name, Action build)
         {
-            if (!scenes.ContainsKey(name))
-            {
-                sceneOrder.Add(name);
-            }
             scenes[name] = build;
         }
 
@@ -86,11 +81,6 @@ namespace UnityEngine
             {
                 pendingScene = name;
             }
-        }
-
-        internal static string SceneNameAt(int index)
-        {
-            return index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : "#" + index;
         }
 
         static bool CheckScene(string name)
@@ -160,20 +150,6 @@ namespace UnityEngine
             RunMessage("OnGUI", false);
             ProcessDestroys();
             AdvanceFades();
-        }
-
-        public static void Step(int frames)
-        {
-            for (int i = 0; i < frames; i++)
-            {
-                Step();
-            }
-        }
-
-        /// <summary>Runs ceil(seconds / FrameTime) frames.</summary>
-        public static void StepSeconds(float seconds)
-        {
-            Step((int)Math.Max(0, Math.Ceiling(seconds / (double)FrameTime - 1e-3)));
         }
 
         static void RunStarts()
@@ -517,7 +493,6 @@ namespace UnityEngine
             }
             t.localPosition = source.transform.localPosition;
             t.localRotation = source.transform.localRotation;
-            t.localScale = source.transform.localScale;
             foreach (Component c in source.components)
             {
                 if (c is Transform)

@@ -13,10 +13,6 @@ namespace UnityEngine
         internal bool inBuild;          // created by a running scene builder: woken after the builder returns
         Transform ownTransform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -93,12 +89,10 @@ namespace UnityEngine
             {
                 foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), false))
                 {
-                    foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    Type needed = req.m_Type0;
+                    if (needed != null && !needed.IsAbstract && GetComponent(needed) == null)
                     {
-                        if (needed != null && !needed.IsAbstract && GetComponent(needed) == null)
-                        {
-                            AddComponent(needed);
-                        }
+                        AddComponent(needed);
                     }
                 }
             }
@@ -189,36 +183,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        /// <summary>The first active object with this name.</summary>
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in EngineHost.liveObjects)
-            {
-                if (go.name == name && go.activeInHierarchy)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in EngineHost.liveObjects)
-            {
-                if (go.tag == tag && go.activeInHierarchy)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
         }
     }
 }

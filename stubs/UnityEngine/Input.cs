@@ -132,9 +132,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetKey(string name) { return held.Contains(KeyFromName(name)); }
-        public static bool GetKeyDown(string name) { return down.Contains(KeyFromName(name)); }
-        public static bool GetKeyUp(string name) { return up.Contains(KeyFromName(name)); }
-        public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
 
@@ -205,7 +202,6 @@ namespace UnityEngine
     {
         /// <summary>The fixed frame time (EngineHost.FrameTime).</summary>
         public static float deltaTime { get { return EngineHost.FrameTime; } }
-        public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
         public static float time { get { return (float)EngineHost.time; } }
         public static int frameCount { get { return EngineHost.frameCount; } }
     }
@@ -256,8 +252,7 @@ namespace UnityEngine
     public enum CursorLockMode
     {
         None,
-        Locked,
-        Confined
+        Locked
     }
 
     public static class Cursor

@@ -33,11 +33,6 @@ namespace UnityEngine
             Console.Out.WriteLine(Text(message));
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.Out.WriteLine("Warning: " + Text(message));
-        }
-
         public static void LogError(object message)
         {
             Console.Out.WriteLine("Error: " + Text(message));
@@ -59,8 +54,6 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
-            public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
         }
 
         static Store store;
@@ -110,66 +103,19 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             Store s = Data;
-            return s.strings.ContainsKey(key) || s.ints.ContainsKey(key) || s.floats.ContainsKey(key);
-        }
-
-        static void Remove(Store s, string key)
-        {
-            s.strings.Remove(key);
-            s.ints.Remove(key);
-            s.floats.Remove(key);
+            return s.strings.ContainsKey(key);
         }
 
         public static void SetString(string key, string value)
         {
             Store s = Data;
-            Remove(s, key);
             s.strings[key] = value;
-            Save();
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            Store s = Data;
-            Remove(s, key);
-            s.ints[key] = value;
-            Save();
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Store s = Data;
-            Remove(s, key);
-            s.floats[key] = value;
             Save();
         }
 
         public static string GetString(string key, string defaultValue = "")
         {
             return Data.strings.TryGetValue(key, out string v) ? v : defaultValue;
-        }
-
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return Data.ints.TryGetValue(key, out int v) ? v : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Data.floats.TryGetValue(key, out float v) ? v : defaultValue;
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Remove(Data, key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            store = new Store();
-            loadedPath = FilePath;
-            Save();
         }
     }
 
@@ -313,59 +259,19 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = true)]
     public class SpaceAttribute : Attribute
     {
-        public readonly float height;
-
-        public SpaceAttribute()
-        {
-            height = 8;
-        }
-
         public SpaceAttribute(float height)
         {
-            this.height = height;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute
-    {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip)
-        {
-            this.tooltip = tooltip;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
         }
     }
 
@@ -374,7 +280,6 @@ namespace UnityEngine
     {
         public string fileName { get; set; }
         public string menuName { get; set; }
-        public int order { get; set; }
     }
 
     /// <summary>AddComponent adds the named components first when they are missing.</summary>
@@ -382,35 +287,15 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
         }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-            m_Type2 = requiredComponent3;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]
     public sealed class DisallowMultipleComponent : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute
     {
     }
 }

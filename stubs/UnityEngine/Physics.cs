@@ -14,17 +14,11 @@ namespace UnityEngine
             this.origin = origin;
             this.direction = direction.normalized;
         }
-
-        public Vector3 GetPoint(float distance)
-        {
-            return origin + direction * distance;
-        }
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
-        public float distance { get; set; }
         public Collider collider { get; set; }
 
         public Transform transform
@@ -37,11 +31,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-
-        public Bounds bounds
-        {
-            get { return WorldBox(); }
-        }
 
         internal virtual Bounds WorldBox()
         {
@@ -63,8 +52,6 @@ namespace UnityEngine
     public enum CollisionFlags
     {
         None = 0,
-        Sides = 1,
-        Above = 2,
         Below = 4
     }
 
@@ -134,7 +121,7 @@ namespace UnityEngine
                     {
                         best = t;
                         found = true;
-                        hitInfo = new RaycastHit { point = origin + dir * t, distance = t, collider = col };
+                        hitInfo = new RaycastHit { point = origin + dir * t, collider = col };
                     }
                 }
             }

@@ -2,28 +2,12 @@
 // LoadScene asks the host to load one at the start of the next frame.
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
         /// <summary>Marks the scene to be loaded at the start of the next frame (unknown names log an error).</summary>
         public static void LoadScene(string sceneName)
         {
             EngineHost.RequestScene(sceneName);
-        }
-
-        /// <summary>Build index = the order in which the host registered the scenes.</summary>
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            EngineHost.RequestScene(EngineHost.SceneNameAt(sceneBuildIndex));
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = EngineHost.LoadedScene };
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Transform (position, rotation, the hierarchy) and Space.
-// Scale is stored but left out of the maths: world position of a child = parent.rotation * local + parent.position.
+// World position of a child = parent.rotation * local + parent.position.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -33,8 +33,6 @@ namespace UnityEngine
             set { localRot = value; }
         }
 
-        public Vector3 localScale { get; set; } = Vector3.one;
-
         public Vector3 position
         {
             get { return parentTransform == null ? local : parentTransform.rotation * local + parentTransform.position; }
@@ -53,31 +51,9 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRot.eulerAngles; }
-            set { localRot = Quaternion.Euler(value); }
-        }
-
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value, true); }
         }
 
         public Transform root
@@ -91,40 +67,6 @@ namespace UnityEngine
                 }
                 return t;
             }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        /// <summary>The direct child with that name ("a/b" walks down by names).</summary>
-        public Transform Find(string name)
-        {
-            Transform t = this;
-            foreach (string part in name.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform child in t.children)
-                {
-                    if (child.name == part)
-                    {
-                        next = child;
-                        break;
-                    }
-                }
-                if (next == null)
-                {
-                    return null;
-                }
-                t = next;
-            }
-            return t;
         }
 
         /// <summary>Moves under a new parent; activation follows the new parent's state.</summary>
@@ -195,26 +137,6 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
-        }
-
-        public Vector3 TransformPoint(Vector3 point)
-        {
-            return rotation * point + position;
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
-        public void LookAt(Transform target, Vector3 worldUp)
-        {
-            LookAt(target.position, worldUp);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            LookAt(worldPosition, Vector3.up);
         }
 
         /// <summary>Turns forward toward the point, keeping up as close to worldUp as it can.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UI: UnityEngine.Events (UnityEvent), UnityEngine.UI (components that keep their
-// state: Text, Image with alpha cross-fades, Button, Toggle, Slider, InputField, Canvas) and UnityEngine.EventSystems.
+// state: Text, Image with alpha cross-fades, Button, Toggle, Slider, InputField) and UnityEngine.EventSystems.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -16,8 +16,6 @@ namespace UnityEngine.Events
         List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke()
         {
@@ -34,8 +32,6 @@ namespace UnityEngine.Events
         List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {
@@ -56,10 +52,6 @@ namespace UnityEngine.UI
 
         public void SetAlpha(float alpha) { this.alpha = alpha; }
         public float GetAlpha() { return alpha; }
-    }
-
-    public class Canvas : Behaviour
-    {
     }
 
     [RequireComponent(typeof(CanvasRenderer))]
@@ -90,23 +82,11 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type
-        {
-            Simple,
-            Sliced,
-            Tiled,
-            Filled
-        }
-
         float fill = 1f;
-
-        public Sprite sprite { get; set; }
-        public Type type { get; set; }
 
         public float fillAmount
         {
@@ -166,7 +146,6 @@ namespace UnityEngine.UI
         float min;
         float max = 1f;
         float current;
-        bool whole;
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
@@ -182,12 +161,6 @@ namespace UnityEngine.UI
             set { max = value; Set(current); }
         }
 
-        public bool wholeNumbers
-        {
-            get { return whole; }
-            set { whole = value; Set(current); }
-        }
-
         /// <summary>Clamped to minValue..maxValue; a change fires onValueChanged.</summary>
         public float value
         {
@@ -198,10 +171,6 @@ namespace UnityEngine.UI
         void Set(float v)
         {
             v = Mathf.Clamp(v, min, max);
-            if (whole)
-            {
-                v = Mathf.Round(v);
-            }
             if (v != current)
             {
                 current = v;
@@ -227,11 +196,6 @@ namespace UnityEngine.UI
         }
 
         [Serializable]
-        public class OnChangeEvent : UnityEvent<string>
-        {
-        }
-
-        [Serializable]
         public class SubmitEvent : UnityEvent<string>
         {
         }
@@ -239,22 +203,12 @@ namespace UnityEngine.UI
         string content = "";
 
         public ContentType contentType { get; set; }
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
-        /// <summary>A change fires onValueChanged.</summary>
         public string text
         {
             get { return content; }
-            set
-            {
-                string v = value ?? "";
-                if (v != content)
-                {
-                    content = v;
-                    onValueChanged.Invoke(v);
-                }
-            }
+            set { content = value ?? ""; }
         }
     }
 }
