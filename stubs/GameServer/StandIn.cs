@@ -54,6 +54,9 @@ namespace GameServer
             world.AddWebSocketService<WorldSession>(Path, session => session.standIn = this);
             // A client that goes away without a close frame is not the servers' error; the package would log it as fatal.
             auth.Log.Output = world.Log.Output = (data, file) => { };
+            // The package sweeps every minute and drops a session whose pong is a second late; a session here ends when
+            // its client closes it.
+            auth.KeepClean = world.KeepClean = false;
             auth.Start();
             world.Start();
         }
