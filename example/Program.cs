@@ -77,8 +77,8 @@ namespace Example
     }
 
     /// <summary>
-    /// Console output with identical consecutive lines collapsed, as Unity's console collapse
-    /// does: the line once, then "(repeated N times)" when a different line comes.
+    /// Console output with identical consecutive lines collapsed (a script that logs every frame
+    /// would flood it): the line once, then "(repeated N times)" when a different line comes.
     /// </summary>
     class CollapsingWriter : TextWriter
     {

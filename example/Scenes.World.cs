@@ -98,10 +98,12 @@ namespace Example
 
             menu.ScreenWidth = new[] { 1280, 1600, 1920 };
             menu.resolutionToggles = new Toggle[menu.ScreenWidth.Length];
+            var resolutions = settings.AddComponent<ToggleGroup>();
             for (int i = 0; i < menu.ScreenWidth.Length; i++)
             {
                 int index = i;
                 menu.resolutionToggles[i] = Obj("Resolution" + menu.ScreenWidth[i] + "Toggle", settings).AddComponent<Toggle>();
+                menu.resolutionToggles[i].group = resolutions;
                 menu.resolutionToggles[i].onValueChanged.AddListener(on => menu.SetScreenResolution(index));
             }
             Obj("FullscreenToggle", settings).AddComponent<Toggle>().onValueChanged.AddListener(menu.SetFullscreen);
@@ -212,9 +214,12 @@ namespace Example
             heavy.AddComponent<HeavyMovement>();
         }
 
-        /// <summary>M1-M10 of the design, each on an object of its own.</summary>
+        /// <summary>M1-M11 of the design, each on an object of its own.</summary>
         static void BuildSmallBehaviours()
         {
+            // The launcher's UI brain comes along; this copy gives way to it.
+            Obj("UiBrain").AddComponent<DontDestoryOnLoad_UiBrain>();
+
             var flight = At(Obj("Flight"), 20, 10, 0);
             flight.AddComponent<Animator>();
             flight.AddComponent<CharacterController>();

@@ -230,7 +230,7 @@ namespace GameServer
                     {
                         Error("User name " + name + " is taken");
                     }
-                    else if (standIn.Accounts.Values.Any(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase)))
+                    else if (standIn.Accounts.Values.Any(a => a.Email == email))
                     {
                         Error("Email " + email + " is taken");
                     }
@@ -259,7 +259,7 @@ namespace GameServer
                     break;
 
                 case "NRSAUTH_UserLogin_Request":
-                    if (standIn.Accounts.TryGetValue(name, out account) && string.Equals(account.Email, email, StringComparison.OrdinalIgnoreCase)
+                    if (standIn.Accounts.TryGetValue(name, out account) && account.Email == email
                         && account.Password == password)
                     {
                         signedIn = name;
@@ -272,11 +272,7 @@ namespace GameServer
                     break;
 
                 case "NRSAUTH_UserPasswordReset_Request":
-                    if (password == "")
-                    {
-                        Error("Fill in the new password");
-                    }
-                    else if (standIn.Accounts.TryGetValue(name, out account) && string.Equals(account.Email, email, StringComparison.OrdinalIgnoreCase))
+                    if (standIn.Accounts.TryGetValue(name, out account) && account.Email == email)
                     {
                         resetAccount = account;
                         resetPassword = password;
@@ -340,7 +336,7 @@ namespace GameServer
                 case "JoinGameWorldThrough_LoginSystem_Request":
                 case "JoinGameWorldThrough_ResgisteringNewAccount_Request":
                 case "JoinGameWorldThrough_PasswordReset_Request":
-                    Join(Text(data, "userName"));
+                    Join(Text(data, "userName"), ev);
                     break;
 
                 case "NeverRageGameWorldManager_UserHorizontalVerticalInput_Request":
@@ -365,13 +361,14 @@ namespace GameServer
             }
         }
 
-        private void Join(string name)
+        private void Join(string name, string ev)
         {
             if (!standIn.Accounts.ContainsKey(name))
             {
                 Error("Unknown user " + name);
                 return;
             }
+            Console.WriteLine(name + " joins the world: " + ev);
             var player = new Player { ID = StandIn.NewToken(), Name = name };
             Reply("GameWorldManager_Take_UserDeviceID_Command", new JsonObject { ["User_DeviceID"] = player.ID });
             ToAll("SpawnObject_InGameWorld_Command", Spawn(player));

@@ -130,11 +130,6 @@ namespace SocketIO
             this.name = name;
             this.data = data;
         }
-
-        public override string ToString()
-        {
-            return string.Format("[SocketIOEvent: name={0}, data={1}]", name, data);
-        }
     }
 
     /// <summary>
@@ -268,11 +263,6 @@ namespace SocketIO
         }
 
         protected virtual void OnDestroy()
-        {
-            Close();
-        }
-
-        protected virtual void OnApplicationQuit()
         {
             Close();
         }

@@ -469,7 +469,7 @@ namespace UnityEngine
             root.name = original.name + "(Clone)";
             root.transform.position = original.transform.position;
             root.transform.rotation = original.transform.rotation;
-            root.activeSelfFlag = original.isPrefab || original.activeSelf;
+            root.activeSelfFlag = original.activeSelf;
             foreach (Component c in copies)
             {
                 CopyFields(c, map, 0);
@@ -669,7 +669,7 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Sets the InputField's text (then onEndEdit) if it is interactable and active; returns success.</summary>
+        /// <summary>Sets the InputField's text if it is interactable and active; returns success.</summary>
         public static bool Type(GameObject inputField, string text)
         {
             InputField f = inputField == null ? null : inputField.GetComponent<InputField>();
@@ -677,15 +677,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            try
-            {
-                f.text = text;
-                f.onEndEdit.Invoke(f.text);
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
+            f.text = text;
             return true;
         }
 

@@ -121,19 +121,49 @@ namespace UnityEngine.UI
 
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
 
-        /// <summary>Setting a different value fires onValueChanged.</summary>
+        ToggleGroup toggleGroup;
+
+        /// <summary>Toggles of one group: turning one on turns the others off.</summary>
+        public ToggleGroup group
+        {
+            get { return toggleGroup; }
+            set
+            {
+                toggleGroup = value;
+                value.toggles.Add(this);
+            }
+        }
+
+        /// <summary>Setting a different value fires onValueChanged; in a group, the one on stays on until another is chosen.</summary>
         public bool isOn
         {
             get { return on; }
             set
             {
-                if (value != on)
+                if (value == on || (!value && toggleGroup != null))
                 {
-                    on = value;
-                    onValueChanged.Invoke(value);
+                    return;
+                }
+                on = value;
+                onValueChanged.Invoke(value);
+                if (value && toggleGroup != null)
+                {
+                    foreach (Toggle other in toggleGroup.toggles.ToArray())
+                    {
+                        if (other != this && other.on)
+                        {
+                            other.on = false;
+                            other.onValueChanged.Invoke(false);
+                        }
+                    }
                 }
             }
         }
+    }
+
+    public class ToggleGroup : MonoBehaviour
+    {
+        internal readonly List<Toggle> toggles = new List<Toggle>();
     }
 
     public class Slider : Selectable
@@ -195,15 +225,9 @@ namespace UnityEngine.UI
             Custom
         }
 
-        [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
         string content = "";
 
         public ContentType contentType { get; set; }
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
         public string text
         {
@@ -215,16 +239,14 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    /// <summary>The scene's event system; IsPointerOverGameObject reports the settable pointerOverGameObject.</summary>
+    /// <summary>The scene's event system; with no pointing device here, the pointer is over no UI object.</summary>
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current { get; set; }
 
-        public bool pointerOverGameObject;
-
         public bool IsPointerOverGameObject()
         {
-            return pointerOverGameObject;
+            return false;
         }
 
         void OnEnable()

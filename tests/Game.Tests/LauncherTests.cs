@@ -145,6 +145,20 @@ namespace Game.Tests
             Assert.True(game.Find("RegisterForm").activeSelf);
             Assert.True(game.Get<InputField>("UserNameField").interactable);
             Assert.True(game.Get<Button>("RegisterButton").interactable);
+
+            // The password reset form, in a launcher of its own (the press count is kept for the launcher's life).
+            using var reset = new Session(Scenes.Launcher, true);
+            Online(reset);
+            Fill(reset, "bob", "wrong");
+            reset.Do("click LoginButton");
+            reset.Until(() => reset.Find("PasswordResetButton").activeSelf);
+            reset.Do("click PasswordResetButton", "click ResetReturnButton");
+            Assert.StartsWith("[WAIT!]", reset.Text("AlertText"));
+            Assert.True(reset.Find("PasswordResetForm").activeSelf);
+            reset.Do("click ResetReturnButton");
+            Assert.False(reset.Find("PasswordResetForm").activeSelf);
+            Assert.True(reset.Find("RegisterForm").activeSelf);
+            Assert.True(reset.Get<Button>("LoginButton").interactable);
         }
 
         [Fact]

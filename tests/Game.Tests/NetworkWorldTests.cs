@@ -29,6 +29,8 @@ namespace Game.Tests
                 // NRSAUTH_Listening, then the auth server's answer to the check of this user.
                 Assert.Contains("User Loaded Into GameWorld", game.Output.ToString());
                 Assert.Contains("User Removed From Auth Server", game.Output.ToString());
+                string through = path == "login" ? "LoginSystem" : path == "registration" ? "ResgisteringNewAccount" : "PasswordReset";
+                Assert.Contains("ann joins the world: JoinGameWorldThrough_" + through + "_Request", game.Output.ToString());
                 Assert.Null(game.Find("LoginClient"));
                 Assert.Equal(manager.UserDeviceID, Players().Single().ID);
                 Assert.Equal("ann", Players().Single().NAME);

@@ -232,7 +232,15 @@ namespace Game.Tests
             game.Do("wait 0.1");
             Assert.Null(view.NPC);
 
+            // Facing the guardian with a plain collider in between: not a character, so nothing is remembered.
             player.transform.eulerAngles = Vector3.zero;
+            var wall = new GameObject("Wall");
+            wall.transform.position = new Vector3(0, 3, 5);
+            wall.AddComponent<BoxCollider>();
+            game.Do("wait 0.1");
+            Assert.Null(view.NPC);
+
+            wall.SetActive(false);
             game.Do("wait 0.1");
             Assert.Same(game.Find("GuardianEmber"), view.NPC);
 
