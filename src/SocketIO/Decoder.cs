@@ -37,6 +37,9 @@ namespace SocketIO {
 			            builder.Append(msg[offset]);
 			        }
 			        packet.nsp = builder.ToString();
+			        // A namespace with nothing after it, such as "40/chat", ends the frame.
+			        if (offset >= msg.Length - 1)
+			            return packet;
 			    }
 			    else
 			    {

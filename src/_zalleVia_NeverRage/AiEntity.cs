@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using NeverRageServer.Utility;
 
@@ -44,14 +45,15 @@ namespace _zalleVia_NeverRage
                 string AiID = E.data["MoveAi_Data"]["EntityID"].ToString().RemoveQuotes();
                 if (this.Ai_ID == AiID)
                 {
-                    // Quotes are stripped so that numbers sent as JSON strings parse as well.
-                    float x = float.Parse(E.data["MoveAi_Data"]["position"]["x"].ToString().RemoveQuotes());
-                    float y = float.Parse(E.data["MoveAi_Data"]["position"]["y"].ToString().RemoveQuotes());
-                    float z = float.Parse(E.data["MoveAi_Data"]["position"]["z"].ToString().RemoveQuotes());
+                    // Quotes are stripped so that numbers sent as JSON strings parse as well; the
+                    // server writes dot decimals, whatever the device's locale.
+                    float x = float.Parse(E.data["MoveAi_Data"]["position"]["x"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    float y = float.Parse(E.data["MoveAi_Data"]["position"]["y"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    float z = float.Parse(E.data["MoveAi_Data"]["position"]["z"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                     transform.position = new Vector3(x, y, z);
 
 
-                    float rotY = float.Parse(E.data["MoveAi_Data"]["rotation"]["y"].ToString().RemoveQuotes());
+                    float rotY = float.Parse(E.data["MoveAi_Data"]["rotation"]["y"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                     // Only yaw is applied, so pitch and roll reset to zero. The position also
                     // snaps, with no smoothing.
                     transform.rotation = Quaternion.Euler(0, rotY, 0);

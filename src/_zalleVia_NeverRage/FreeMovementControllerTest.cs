@@ -97,7 +97,8 @@ namespace _zalleVia_NeverRage
             // Control player when in combat mode
             if (inCombatMode)
             {
-
+                // The stance jogs at walking speed, smoothed like the free mode's speed.
+                currentSpeed = Mathf.SmoothDamp(currentSpeed, walkSpeed * inputDir.magnitude, ref speedSmoothVelocity, speedSmoothTime);
 
                 #region Jog Forward and backwards management
                 // S only counts while W is not held; S blocks W the same frame through JogBack.
@@ -114,8 +115,8 @@ namespace _zalleVia_NeverRage
                         // Changes where the player is looking/transform
                         transform.eulerAngles = Vector3.up * Mathf.SmoothDampAngle(transform.eulerAngles.y, targetRotation, ref turnSmoothVelocity, turnSmoothTime);
 
-                        // Move player forwards
-                        transform.Translate(transform.forward * currentSpeed * Time.deltaTime, Space.World);
+                        // Move player backwards
+                        transform.Translate(-transform.forward * currentSpeed * Time.deltaTime, Space.World);
                     }
 
 
@@ -129,8 +130,7 @@ namespace _zalleVia_NeverRage
                     JogBack = false;
                 }
 
-                // currentSpeed is only recalculated in free mode, so combat moves at the speed
-                // held when the stance was entered.
+                // W only counts while S is not held.
                 if (Input.GetKey(KeyCode.W) && JogBack == false && inputDir != Vector2.zero)
                 {
 

@@ -4,13 +4,14 @@ using NeverRageServer.Utility;
 namespace _zalleVia_NeverRage
 {
     /// <summary>
-    /// Spawn handlers are attached only after a connect event, and only if _Network was active and
-    /// enabled at Start.
+    /// Spawn handlers are attached only after the first connect event, and only if _Network was
+    /// active and enabled at Start.
     /// </summary>
     public class GameWorld_ObjectSpawner : MonoBehaviour
     {
         public GameWorldObjectsDataBase GameObjectsDataBaseTemplate;
         public NeverRageGameWorldManager _Network;
+        bool isListening;
 
         void Start()
         {
@@ -20,7 +21,12 @@ namespace _zalleVia_NeverRage
                 {
                     _Network.On("connect", (E) =>
                     {
-                        Listen();
+                        // A reconnect keeps the handlers it already has.
+                        if (!isListening)
+                        {
+                            isListening = true;
+                            Listen();
+                        }
                     });
                 }
             }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using NeverRageServer.Utility;
 using SocketIO;
 using UnityEngine;
@@ -33,11 +34,10 @@ namespace _zalleVia_NeverRage
 
                         // Build a new Vector3 for the player AND the object is the same so it gets the correct local player
                         string ID = E.data["position"]["ReceiverID"].ToString().RemoveQuotes();
-                        // float.Parse uses the current culture, so a comma-decimal locale can
-                        // misread or reject these values.
-                        float x = float.Parse(E.data["position"]["x"].ToString().RemoveQuotes());
-                        float y = float.Parse(E.data["position"]["y"].ToString().RemoveQuotes());
-                        float z = float.Parse(E.data["position"]["z"].ToString().RemoveQuotes());
+                        // The server writes dot decimals, whatever the device's locale.
+                        float x = float.Parse(E.data["position"]["x"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                        float y = float.Parse(E.data["position"]["y"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                        float z = float.Parse(E.data["position"]["z"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
 
 
                         // newPosition is updated for every command, including commands meant for

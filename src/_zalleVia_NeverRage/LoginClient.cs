@@ -14,7 +14,7 @@ namespace _zalleVia_NeverRage
     /// Drives the launcher's sign-in screen: registration with an emailed token, login, and
     /// password reset with a token, all over the socket inherited from
     /// NeverRageServerAuthComponent. Each request is emitted first and its reply handlers are
-    /// registered right after by the matching callback method.
+    /// registered right after by the matching callback method, on the first attempt only.
     /// </summary>
     public class LoginClient : NeverRageServerAuthComponent
     {
@@ -162,9 +162,17 @@ namespace _zalleVia_NeverRage
         bool inPasswordResetFormMenu = false;
         bool inPasswordResetVerificationMenu = false;
 
+        // Each request's reply handlers are registered on its first attempt; later attempts reuse them.
+        bool isListeningTo_Register = false;
+        bool isListeningTo_EmailToken = false;
+        bool isListeningTo_Login = false;
+        bool isListeningTo_PasswordReset = false;
+        bool isListeningTo_PasswordResetToken = false;
+
         // VISUAL TIMING INDICATOR : REGISTERING ACCOUNT
 
         public Image RegisteringProgressImage;
+        IEnumerator registeringProgress;
         int amountOfTimeClicked_ReturnButton_ = 0;
         // BASE NEVERRAGE SERVER FUNCTIONS
 
@@ -412,7 +420,12 @@ namespace _zalleVia_NeverRage
             RegisteringProgressImage.fillAmount = 0f;
             // fillAmount has just been set to 0, so the coroutine receives 0 and only uses that
             // value for logging.
-            StartCoroutine(subtractFromTime(RegisteringProgressImage.fillAmount));
+            StartCoroutine(registeringProgress = subtractFromTime(RegisteringProgressImage.fillAmount));
+            if (isListeningTo_Register)
+            {
+                return;
+            }
+            isListeningTo_Register = true;
 
             // SERVER REGISTER SUCCESS CALLBACK
 
@@ -432,7 +445,7 @@ namespace _zalleVia_NeverRage
                     // On success the player moves to the email token form. Setting
                     // inAccoutEmailVerificationMenu here makes the Return button use its two-step
                     // confirmation.
-                    StopCoroutine(subtractFromTime(1f));
+                    StopCoroutine(registeringProgress);
 
                     // Enable First Email And Email Verification Token InputField For User To Enter PreGenerated Email Sent.
 
@@ -534,6 +547,12 @@ namespace _zalleVia_NeverRage
         /// </summary>
         private void UserEmailAuthentication_CallBack()
         {
+            if (isListeningTo_EmailToken)
+            {
+                return;
+            }
+            isListeningTo_EmailToken = true;
+
             // SERVER REGISTER SUCCESS CALLBACK
 
             On("NRSAUTH_Authenticate_NewUser_WithToken_CallBack", (E) => {
@@ -682,6 +701,12 @@ namespace _zalleVia_NeverRage
 
         private void LoginCallBack()
         {
+            if (isListeningTo_Login)
+            {
+                return;
+            }
+            isListeningTo_Login = true;
+
             // SERVER LOGIN CALLBACKS
 
             // [SERVER RESPONSE : SUCCESS]
@@ -840,6 +865,12 @@ namespace _zalleVia_NeverRage
 
         private void PasswordResetCallback()
         {
+            if (isListeningTo_PasswordReset)
+            {
+                return;
+            }
+            isListeningTo_PasswordReset = true;
+
 
             // SERVER LOGIN CALLBACKS
 
@@ -931,6 +962,11 @@ namespace _zalleVia_NeverRage
             accountPasswordResetVerificationTemplate.userPasswordResetVerificationToken = PasswordReset_VerificationToken_inputField.text;
 
             Emit("NRSAUTH_ResetUserPassword_WithToken_Request", new JSONObject(JsonUtility.ToJson(accountPasswordResetVerificationTemplate)));
+            if (isListeningTo_PasswordResetToken)
+            {
+                return;
+            }
+            isListeningTo_PasswordResetToken = true;
 
 
 			On("NRSAUTH_ResetUserPassword_WithToken_CallBack_Success", (E) =>
@@ -1027,6 +1063,7 @@ namespace _zalleVia_NeverRage
 
                 inPasswordResetFormMenu = false;
                 inAccoutEmailVerificationMenu = false;
+                amountOfTimeClicked_ReturnButton_ = 0;
                 RegisteringProgressImage.fillAmount = 0f;
                 Register_ProgressBar_GameObject.SetActive(false);
                 loginErrorAlert.text = " ";
@@ -1068,6 +1105,7 @@ namespace _zalleVia_NeverRage
 
                 inPasswordResetFormMenu = false;
                 inAccoutEmailVerificationMenu = false;
+                amountOfTimeClicked_ReturnButton_ = 0;
                 RegisteringProgressImage.fillAmount = 0f;
                 Register_ProgressBar_GameObject.SetActive(false);
                 loginErrorAlert.text = " ";

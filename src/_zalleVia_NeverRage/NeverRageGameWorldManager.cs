@@ -26,6 +26,10 @@ namespace _zalleVia_NeverRage
         // Login Device User ID
         public string UserDeviceID;
 
+        // Set once the reply handlers are registered, so a reconnect does not add them again.
+        bool isListening;
+        bool areGameProcessesStarted;
+
         #region SingleTon
         /// <summary>
         /// Keeps the first instance alive across scene loads and destroys any later duplicate, so
@@ -58,8 +62,8 @@ namespace _zalleVia_NeverRage
             // Connect here to our device server
             On("connect", (E) =>
             {
-                // The request is sent on every "connect" event, so a reconnect sends it again and
-                // registers its handlers a second time.
+                // The request is sent on every "connect" event, so a reconnect sends it again; its
+                // handlers are registered once.
                 Connect_To_InGameServer();
             });
         }
@@ -70,6 +74,11 @@ namespace _zalleVia_NeverRage
             // The request is sent before the success handler is registered, so a reply that
             // arrives first is not handled here.
             Emit("NeverRageGameWorldManager_Connection_Request");
+            if (isListening)
+            {
+                return;
+            }
+            isListening = true;
 
             // Connection is successfull
             On("NeverRageGameWorldManager_Connection_CallBack_Success", E =>
@@ -102,6 +111,12 @@ namespace _zalleVia_NeverRage
         /// </summary>
         void StartGameProcesses()
         {
+            if (areGameProcessesStarted)
+            {
+                return;
+            }
+            areGameProcessesStarted = true;
+
             // Check our User Status on NRSAuth
             LoginClient._Script.On("NRSAUTH_Listening", e =>
             {

@@ -18,8 +18,8 @@ namespace _zalleVia_NeverRage
                 _Script = this;
             }
 
-            else
-                Destroy(_Script);
+            else if (_Script != this)
+                Destroy(this);
         }
     }
 }

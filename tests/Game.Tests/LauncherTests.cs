@@ -98,6 +98,8 @@ namespace Game.Tests
             game.Until(() => game.Find("PlayButton").activeSelf);
             Assert.True(game.Get<Button>("PlayButton").interactable);
             Assert.Contains("EnterButtonClicked", game.Output.ToString());
+            // The failed attempt's reply handlers are not added again: the success runs once.
+            Assert.Equal(2, game.Output.ToString().Split("Authentication Complete!").Length);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.WebSockets;
 using System.Text;
@@ -35,6 +36,18 @@ namespace Game.Tests
                 Assert.Equal(manager.UserDeviceID, Players().Single().ID);
                 Assert.Equal("ann", Players().Single().NAME);
             }
+
+            // The world's connect event again, as after a reconnect: the manager asks once more, and its handlers are
+            // not added a second time, so the auth server is told once and listens once.
+            using var again = new Session(Scenes.Launcher, true);
+            LauncherTests.Online(again);
+            again.Do("load " + Scenes.World);
+            again.Until(() => again.Output.ToString().Contains("User Loaded Into GameWorld"));
+            again.Server.Broadcast("world", "connect", null);
+            again.Until(() => again.Output.ToString().Split("User Loaded Into GameWorld").Length > 2);
+            Thread.Sleep(200);
+            again.Do("wait 0.2");
+            Assert.Equal(3, again.Output.ToString().Split("User Loaded Into GameWorld").Length);
         }
 
         [Fact]
@@ -43,6 +56,10 @@ namespace Game.Tests
             using var game = new Session(Scenes.Launcher, true);
             SignIn(game, "login");
             var manager = Play(game);
+            // The connect event again, as after a reconnect, before bob joins: he spawns once.
+            game.Server.Broadcast("world", "connect", null);
+            game.Server.Broadcast("world", "SpawnAi_Command", "{\"SpawnAi_Data\": {\"EntityName\": \"Imp\", \"EntityID\": \"Ai_7\"}}");
+            game.Until(() => game.Output.ToString().Contains("Ai_7"));
             using var bob = JoinBob(game);
 
             var own = Players().Single(p => p.NAME == "ann");
@@ -56,14 +73,13 @@ namespace Game.Tests
             Assert.Equal("MainCamera", Camera(own).tag);
             Assert.False(Camera(other).activeSelf);
             Assert.Equal("Untagged", Camera(other).tag);
-
-            game.Server.Broadcast("world", "SpawnAi_Command", "{\"SpawnAi_Data\": {\"EntityName\": \"Imp\", \"EntityID\": \"Ai_7\"}}");
-            game.Until(() => game.Output.ToString().Contains("Ai_7"));
         }
 
         [Fact]
         public void W3_HoldingWSendsInputAndTheServerMovesOnlyThatPlayer()
         {
+            // On a device whose locale writes decimals with a comma.
+            CultureInfo.CurrentCulture = CommaDecimals();
             using var game = new Session(Scenes.Launcher, true);
             SignIn(game, "login");
             Play(game);
@@ -81,6 +97,7 @@ namespace Game.Tests
             Assert.True(own.GetComponent<UserKeyBoardInput_Emitter>().userInputEmitterTemplate.UserKeyboard_Axis_Input.Vertical > 0);
             game.Do("release W");
             game.Until(() => own.transform.position.z > 1);
+            Assert.True(own.transform.position.z < 10);
             Assert.Equal(0, own.transform.position.x);
             Assert.Equal(own.GetComponent<GlobalPlayerMovement_Listener>().newPosition, own.transform.position);
             Assert.Equal(Vector3.zero, other.transform.position);
@@ -89,6 +106,7 @@ namespace Game.Tests
         [Fact]
         public void W4_MoveAiCommandMovesTheMatchingAiAndNodesStopItsPatrol()
         {
+            CultureInfo.CurrentCulture = CommaDecimals();
             using var game = new Session(Scenes.Launcher, true);
             LauncherTests.Online(game);
             game.Do("load " + Scenes.World);
@@ -97,6 +115,12 @@ namespace Game.Tests
             var ai = game.Get<AiEntity>("AiEntity");
             var animator = game.Get<Animator>("AiBody");
             Assert.True(animator.GetBool("isPatroling"));
+            // The node container switched off and on again stays the one the detectors use.
+            var nodes = game.Get<NodeContainer>("NodeContainer");
+            nodes.enabled = false;
+            nodes.enabled = true;
+            game.Do("wait 0.1");
+            Assert.True(NodeContainer._Script == nodes && nodes != null);
 
             game.Server.Broadcast("auth", "MoveAi_Command", MoveAi("Ai_9", 12, 12, 45));
             // A second NRSAUTH_Listening marks that the command before it has been handled.
@@ -162,6 +186,15 @@ namespace Game.Tests
             game.Until(() => Players().Count == 2);
             game.Do("wait 0.1");
             return bob;
+        }
+
+        /// <summary>The current culture for a test that runs as on a device whose locale writes decimals with a comma.</summary>
+        static CultureInfo CommaDecimals()
+        {
+            var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            culture.NumberFormat.NumberDecimalSeparator = ",";
+            culture.NumberFormat.NumberGroupSeparator = ".";
+            return culture;
         }
 
         static List<GlobalPlayer> Players()

@@ -46,6 +46,8 @@ namespace Game.Tests
 
             // Short frames carry only their type digits; a frame that is not a packet fails as a SocketIOException.
             Assert.Equal(SocketPacketType.CONNECT, new Decoder().Decode(Message("40")).socketPacketType);
+            // A namespace connect with nothing after the namespace.
+            Assert.Equal("/chat", new Decoder().Decode(Message("40/chat")).nsp);
             Assert.Throws<SocketIOException>(() => new Decoder().Decode(Message("4x[]")));
         }
     }

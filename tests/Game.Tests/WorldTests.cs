@@ -85,6 +85,14 @@ namespace Game.Tests
             Assert.True(animator.GetBool("ShieldUp"));
             game.Do("mousebutton 1 up");
             Assert.False(animator.GetBool("ShieldUp"));
+
+            // From a standstill the stance jogs forward on W and back on S.
+            float z = player.transform.position.z;
+            game.Do("hold W", "wait 0.5", "release W");
+            Assert.True(player.transform.position.z > z + 0.5f);
+            z = player.transform.position.z;
+            game.Do("hold S", "wait 0.5", "release S");
+            Assert.True(player.transform.position.z < z - 0.5f);
         }
 
         [Fact]
