@@ -126,6 +126,8 @@ namespace Example
                 {
                     string word = words[i + 3];
                     Type type = parameters[i].ParameterType;
+                    // A ref parameter takes a value of the type it refers to.
+                    type = type.IsByRef ? type.GetElementType() : type;
                     args[i] = type == typeof(Vector2)
                         ? new Vector2(float.Parse(word.Split(',')[0], Invariant), float.Parse(word.Split(',')[1], Invariant))
                         : Convert.ChangeType(word, type, Invariant);

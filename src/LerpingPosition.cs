@@ -16,9 +16,8 @@ public class LerpingPosition : MonoBehaviour
 
     void Update()
     {
-        // This flips shouldLerp each frame, so while away from the target the object moves only on
-        // every other frame.
-        if (transform.position != endPosition.transform.position && shouldLerp == false)
+        // While away from the target the object moves on every frame.
+        if (transform.position != endPosition.transform.position)
         {
             shouldLerp = true;
         }

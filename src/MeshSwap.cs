@@ -4,6 +4,8 @@ public class MeshSwap : MonoBehaviour
 {
     public Mesh myMesh;
     public GameObject objMesh;
+    // The copy the last press made; the next press destroys it.
+    Mesh newMesh;
     // Start is called before the first frame update
     void Start()
     {
@@ -16,9 +18,10 @@ public class MeshSwap : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.V))
         {
-            // Instantiate makes a separate copy, so each press creates another mesh instead of
-            // sharing objMesh's.
-            Mesh newMesh = Object.Instantiate(myMesh) as Mesh;
+            // Instantiate makes a separate copy instead of sharing objMesh's, and the previous
+            // press's copy is destroyed so copies do not pile up.
+            Destroy(newMesh);
+            newMesh = Object.Instantiate(myMesh) as Mesh;
 
             GetComponent<MeshFilter>().sharedMesh = newMesh;
         }

@@ -6,7 +6,8 @@ public class inputManager : MonoBehaviour
 
     public static inputManager instance;
     /// <summary>
-    /// The first enabled instance becomes the shared one; any later one removes this component.
+    /// The first enabled instance becomes the shared one; any later one removes this component
+    /// and is not kept across scene loads.
     /// </summary>
     private void OnEnable()
     {
@@ -14,9 +15,10 @@ public class inputManager : MonoBehaviour
         {
             instance = this;
         }
-        else if (instance != null)
+        else if (instance != this)
         {
             Destroy(this);
+            return;
         }
         DontDestroyOnLoad(this);
 

@@ -209,6 +209,11 @@ namespace _CalnoNex_NeverRage
 
         void DiableAllMenu_OnEscape()
         {
+            // Closing an open panel locks the cursor again, as its own button does.
+            if (inventory_Object.activeInHierarchy || skillFeat_Object.activeInHierarchy || skillAbilityPower_Object.activeInHierarchy)
+            {
+                HideMouseCurser();
+            }
             inventory_Object.SetActive(false);
             skillFeat_Object.SetActive(false);
             skillAbilityPower_Object.SetActive(false);

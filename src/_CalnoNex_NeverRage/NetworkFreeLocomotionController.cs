@@ -31,7 +31,7 @@ namespace _CalnoNex_NeverRage
         }
 
         //Function called in the owner client!
-        public void Move(Vector2 vector_data, bool isRunning, float runSpeed, float walkSpeed, float speedSmoothVelocity, float speedSmoothTime)
+        public void Move(Vector2 vector_data, bool isRunning, float runSpeed, float walkSpeed, ref float speedSmoothVelocity, float speedSmoothTime)
         {
             //Get data from player to soley use!
 

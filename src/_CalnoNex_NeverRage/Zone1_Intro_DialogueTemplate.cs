@@ -95,9 +95,9 @@ namespace _CalnoNex_NeverRage
             {
                 _Script = this;
             }
-            else
+            else if (_Script != this)
             {
-                Destroy(_Script);
+                Destroy(this);
             }
         }
         #endregion

@@ -16,9 +16,9 @@ namespace _CalnoNex_NeverRage
             {
                 _Script = this;
             }
-            else
+            else if (_Script != this)
             {
-                Destroy(_Script);
+                Destroy(this);
             }
         }
         #endregion
@@ -46,8 +46,8 @@ namespace _CalnoNex_NeverRage
                             ZoneOneManager._Script.Zone1DataBase.Zone1_GateKey_Collection_Complete = true;
                             return;
                     }
+                    break;
                 }
-                break;
             }
 
             

@@ -72,6 +72,13 @@ namespace Game.Tests
 
             game.Do("wait 0.3");
             Assert.InRange(mover.position.x, 30.1f, end.x - 0.1f);
+            // It moves on each frame while away from the end point.
+            for (int i = 0; i < 2; i++)
+            {
+                float x = mover.position.x;
+                game.Do("wait 0.02");
+                Assert.True(mover.position.x > x);
+            }
 
             // lerpTime is 2 s from the start of the game.
             game.Do("wait 1.8");

@@ -122,10 +122,13 @@ namespace Game.Tests
             var animator = player.GetComponent<Animator>();
             Assert.Equal(0f, animator.GetFloat("freeStateMovementSpeed"));
 
-            // A full walk settles at half the free state speed.
+            // A full walk, with the smoothing velocity kept between calls, is most of the way there after ten
+            // frames and settles at half the free state speed.
+            float velocity = 0;
             for (int i = 0; i < 200; i++)
             {
-                player.GetComponent<NetworkFreeLocomotionController>().Move(new Vector2(0, 1), false, 6, 2, 0, 0.1f);
+                player.GetComponent<NetworkFreeLocomotionController>().Move(new Vector2(0, 1), false, 6, 2, ref velocity, 0.1f);
+                Assert.True(i < 9 || animator.GetFloat("freeStateMovementSpeed") > 0.4f);
             }
             Assert.Equal(0.5f, animator.GetFloat("freeStateMovementSpeed"), 2);
         }

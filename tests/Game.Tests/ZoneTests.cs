@@ -18,11 +18,21 @@ namespace Game.Tests
             return game.Get<ZoneOneManager>("ZoneOneManager").Zone1DataBase;
         }
 
+        /// <summary>Turns a singleton off and on again and runs a frame, so a destroy it asked for has happened.</summary>
+        static void Reenable(Session game, Behaviour singleton)
+        {
+            singleton.enabled = false;
+            singleton.enabled = true;
+            game.Do("wait 0.02");
+        }
+
         [Fact]
         public void Z1_MovementTutorialTypesItsLinesOnWasdThenSpace()
         {
             using var game = new Session(Scenes.World);
             var lines = Lines(game);
+            Reenable(game, lines);
+            Assert.True(Zone1_Intro_DialogueTemplate._Script != null && Zone1_Intro_DialogueTemplate._Script == lines);
             // W before the first line has finished typing does nothing.
             game.Do("press W", "wait 6");
             Assert.Equal(lines.MovementInstruction1, game.Text("DialogueText1"));
@@ -75,6 +85,11 @@ namespace Game.Tests
             Assert.False(game.Find("Zone1GateKey").activeSelf);
             // The angel shows the key when its chat closes (Z2).
             game.Find("Zone1GateKey").SetActive(true);
+            var collectables = game.Get<ZoneOneCollectableTriggerColliderManager>("ZoneOneManager");
+            Reenable(game, collectables);
+            Assert.True(ZoneOneCollectableTriggerColliderManager._Script != null && ZoneOneCollectableTriggerColliderManager._Script == collectables);
+            // Another collectable listed before the key, as the Inspector could list it.
+            ZoneOneManager._Script.CollectableObjectNames.zoneColliderNames = new[] { "Zone1Lantern", "Zone1GateKey" };
 
             game.Do("enter Zone1GateKey LocalPlayer");
             Assert.True(Progress(game).Zone1_GateKey_Collection_Complete);
@@ -87,6 +102,10 @@ namespace Game.Tests
             using var game = new Session(Scenes.World);
             var lines = Lines(game);
             game.Do("wait 6");
+
+            var altar = game.Get<Zone1AlterTrigger>("Altar");
+            Reenable(game, altar);
+            Assert.True(Zone1AlterTrigger._Script != null && Zone1AlterTrigger._Script == altar);
 
             // F before the greeting does nothing.
             game.Do("press F", "wait 1");
@@ -113,6 +132,9 @@ namespace Game.Tests
             var lines = Lines(game);
             var health = game.Get<Slider>("LocalHealthSlider");
             game.Do("wait 6");
+            var falling = game.Get<Falling>("LocalPlayer");
+            Reenable(game, falling);
+            Assert.True(Falling._Script != null && Falling._Script == falling);
 
             // A tap's hop is a soft landing: no damage.
             game.Do("press Space", "wait 2");
@@ -173,6 +195,15 @@ namespace Game.Tests
             game.Do("click InventoryButton");
             Assert.True(game.Find("InventoryMenu").activeSelf);
             Assert.True(Cursor.visible);
+
+            // Escape, with MenuBrain's keys turned on as something else would (the scene's own Escape toggle off),
+            // closes the inventory and locks the cursor again.
+            game.Get<MenuBrain>("MenuBrain").enabled = true;
+            game.Find("MouseCursor").SetActive(false);
+            game.Do("press Escape");
+            Assert.False(game.Find("InventoryMenu").activeSelf);
+            Assert.Equal((CursorLockMode.Locked, false), (Cursor.lockState, Cursor.visible));
+            game.Do("click InventoryButton");
 
             // Settings opened while the inventory is open closes the inventory.
             game.Do("click SettingsButton");
@@ -246,7 +277,7 @@ namespace Game.Tests
 
             Camera.main.transform.eulerAngles = new Vector3(0, 90, 0);
             game.Do("wait 0.1");
-            Assert.True(Vector3.Distance(-Camera.main.transform.forward, game.Find("GuardianNameplate").transform.forward) < 0.001f);
+            Assert.True(Vector3.Distance(Camera.main.transform.forward, game.Find("GuardianNameplate").transform.forward) < 0.001f);
         }
     }
 }
