@@ -80,7 +80,7 @@ namespace _CalnoNex_NeverRage
 
             if (!DialoguePanel_GameObjectContainer._Script.DialoguePanel_2.activeInHierarchy)
             {
-                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePane1_2();
+                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePanel_2();
             }
 
 
@@ -101,7 +101,7 @@ namespace _CalnoNex_NeverRage
 
             if (!DialoguePanel_GameObjectContainer._Script.DialoguePanel_2.activeInHierarchy)
             {
-                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePane1_2();
+                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePanel_2();
             }
 
 
@@ -120,7 +120,7 @@ namespace _CalnoNex_NeverRage
 
             if (!DialoguePanel_GameObjectContainer._Script.DialoguePanel_2.activeInHierarchy)
             {
-                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePane1_2();
+                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePanel_2();
             }
 
 

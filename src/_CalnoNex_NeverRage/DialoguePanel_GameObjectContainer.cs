@@ -56,28 +56,24 @@ namespace _CalnoNex_NeverRage
         {
             DialoguePanel_2.SetActive(false);
         }
-        /// <summary>
-        /// Note the method name uses the digit 1 where an l would be expected. Callers use this
-        /// exact spelling.
-        /// </summary>
-        public void Enable_DialoguePane1_2()
+        public void Enable_DialoguePanel_2()
         {
             DialoguePanel_2.SetActive(true);
         }
 
         //-----------------------------------------------------|Dialogue Panel 3 Methods|-------------------------------------------------------------
-        public void Disable_DialoguePane1_3()
+        public void Disable_DialoguePanel_3()
         {
             DialoguePanel_3.SetActive(false);
         }
-        public void Enable_DialoguePane1_3()
+        public void Enable_DialoguePanel_3()
         {
             DialoguePanel_3.SetActive(true);
         }
 
         //-----------------------------------------------------|Dialogue Panel 4 Methods|-------------------------------------------------------------
 
-        public void Disable_DialoguePane1_4()
+        public void Disable_DialoguePanel_4()
         {
             DialoguePanel_4.SetActive(false);
         }

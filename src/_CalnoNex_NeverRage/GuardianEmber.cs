@@ -68,7 +68,7 @@ namespace _CalnoNex_NeverRage
 
             if (!DialoguePanel_GameObjectContainer._Script.DialoguePanel_3.activeInHierarchy)
             {
-                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePane1_3();
+                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePanel_3();
             }
 
             // This flag and TutorialText1_Complete are the conditions IntroduceSelf checks before
@@ -93,7 +93,7 @@ namespace _CalnoNex_NeverRage
 
                 if (!DialoguePanel_GameObjectContainer._Script.DialoguePanel_3.activeInHierarchy)
                 {
-                    DialoguePanel_GameObjectContainer._Script.Enable_DialoguePane1_3();
+                    DialoguePanel_GameObjectContainer._Script.Enable_DialoguePanel_3();
                 }
 
 
@@ -113,7 +113,7 @@ namespace _CalnoNex_NeverRage
             Zone1_Intro_DialogueTemplate._Script.textLineTypingComplete = false;//Reset Boolean value
             if (!DialoguePanel_GameObjectContainer._Script.DialoguePanel_3.activeInHierarchy)
             {
-                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePane1_3();
+                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePanel_3();
             }
 
 
@@ -130,7 +130,7 @@ namespace _CalnoNex_NeverRage
             Zone1_Intro_DialogueTemplate._Script.textLineTypingComplete = false;//Reset Boolean value
             if (!DialoguePanel_GameObjectContainer._Script.DialoguePanel_3.activeInHierarchy)//If we are viewing that certain panel let s not enable it/turn on
             {
-                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePane1_3();
+                DialoguePanel_GameObjectContainer._Script.Enable_DialoguePanel_3();
             }
 
 
@@ -149,7 +149,7 @@ namespace _CalnoNex_NeverRage
         {
             if (DialoguePanel_GameObjectContainer._Script.DialoguePanel_3.activeInHierarchy)
             {
-                DialoguePanel_GameObjectContainer._Script.Disable_DialoguePane1_3();
+                DialoguePanel_GameObjectContainer._Script.Disable_DialoguePanel_3();
 
             }//If is active panel
 
