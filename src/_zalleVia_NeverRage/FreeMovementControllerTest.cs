@@ -182,12 +182,12 @@ namespace _zalleVia_NeverRage
 
                         //Move Player Sideways
 
-                        Vector3 input1 = new Vector3(Input.GetAxis("Horizontal"), 0f, 0f);
+                        Vector3 sidewaysInput = new Vector3(Input.GetAxis("Horizontal"), 0f, 0f);
                         // Converts the sideways axis to world space so the strafe follows the
                         // facing.
-                        input1 = transform.TransformDirection(input1);
+                        sidewaysInput = transform.TransformDirection(sidewaysInput);
                         // Vertical speed is added here so gravity applies while strafing.
-                        Vector3 moveVector = input1 * movementSpeed + Vector3.up * velocityY;
+                        Vector3 moveVector = sidewaysInput * movementSpeed + Vector3.up * velocityY;
 
                         // Move is scaled by frame time, so movementSpeed is in units per second.
                         charController.Move(moveVector * Time.deltaTime);
@@ -215,9 +215,9 @@ namespace _zalleVia_NeverRage
 
                         //Move Player Sideways
 
-                        Vector3 input2 = new Vector3(Input.GetAxis("Horizontal"), 0f, 0f);
-                        input2 = transform.TransformDirection(input2);
-                        Vector3 moveVector = input2 * movementSpeed + Vector3.up * velocityY;
+                        Vector3 sidewaysInput = new Vector3(Input.GetAxis("Horizontal"), 0f, 0f);
+                        sidewaysInput = transform.TransformDirection(sidewaysInput);
+                        Vector3 moveVector = sidewaysInput * movementSpeed + Vector3.up * velocityY;
 
                         charController.Move(moveVector * Time.deltaTime);
                     }

@@ -420,7 +420,7 @@ namespace _zalleVia_NeverRage
             RegisteringProgressImage.fillAmount = 0f;
             // fillAmount has just been set to 0, so the coroutine receives 0 and only uses that
             // value for logging.
-            StartCoroutine(registeringProgress = subtractFromTime(RegisteringProgressImage.fillAmount));
+            StartCoroutine(registeringProgress = fillRegisteringProgress(RegisteringProgressImage.fillAmount));
             if (isListeningTo_Register)
             {
                 return;
@@ -801,7 +801,7 @@ namespace _zalleVia_NeverRage
             inAccoutEmailVerificationMenu = false;
             Register_ProgressBar_GameObject.SetActive(true);
             RegisteringProgressImage.fillAmount = 0f;
-            StartCoroutine(subtractFromTime(RegisteringProgressImage.fillAmount));
+            StartCoroutine(fillRegisteringProgress(RegisteringProgressImage.fillAmount));
 
             loginErrorAlert.text = "";
             if (EmailVerificationToken_Form_GameObject.activeInHierarchy)
@@ -1149,7 +1149,7 @@ namespace _zalleVia_NeverRage
 		/// takes 29 steps, about 14.5 s, to pass 1 (29 × 0.035 = 1.015). The parameter is only
 		/// printed.
 		/// </summary>
-		private IEnumerator subtractFromTime(float timeToSubractFrom)
+		private IEnumerator fillRegisteringProgress(float startingFillAmount)
 	    {
 
 
@@ -1162,7 +1162,7 @@ namespace _zalleVia_NeverRage
             {
 
 				    RegisteringProgressImage.fillAmount += 0.035f;
-				    print(timeToSubractFrom);
+				    print(startingFillAmount);
 				
 			    }
                 else

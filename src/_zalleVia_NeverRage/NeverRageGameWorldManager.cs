@@ -13,7 +13,7 @@ namespace _zalleVia_NeverRage
     {
         #region SingleTon
         /// <summary>
-        /// Single shared instance, set by LoginClient_SingleTon; null until that runs.
+        /// Single shared instance, set by NeverRageGameWorldManager_SingleTon; null until that runs.
         /// </summary>
         public static NeverRageGameWorldManager _Script;
         #endregion
@@ -35,7 +35,7 @@ namespace _zalleVia_NeverRage
         /// Keeps the first instance alive across scene loads and destroys any later duplicate, so
         /// handlers are registered once.
         /// </summary>
-        void LoginClient_SingleTon()
+        void NeverRageGameWorldManager_SingleTon()
         {
 
             if (_Script == null)
