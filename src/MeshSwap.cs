@@ -21,7 +21,7 @@ public class MeshSwap : MonoBehaviour
             // Instantiate makes a separate copy instead of sharing objMesh's, and the previous
             // press's copy is destroyed so copies do not pile up.
             Destroy(newMesh);
-            newMesh = Object.Instantiate(myMesh) as Mesh;
+            newMesh = Object.Instantiate(myMesh);
 
             GetComponent<MeshFilter>().sharedMesh = newMesh;
         }

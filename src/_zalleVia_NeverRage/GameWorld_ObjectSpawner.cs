@@ -55,7 +55,7 @@ namespace _zalleVia_NeverRage
 
                 // Marks the player whose ID matches this device. NetworkCamera_Handler keeps only
                 // that player's camera active.
-                GlobalPlayer.isDeviceUser = (Id == _Network.UserDeviceID) ? true : false;
+                GlobalPlayer.isDeviceUser = Id == _Network.UserDeviceID;
 
                 GlobalPlayer.Connected = true;
                 GlobalPlayer._Network = _Network;

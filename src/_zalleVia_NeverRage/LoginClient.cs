@@ -184,10 +184,7 @@ namespace _zalleVia_NeverRage
 
             // [WEBGL] DISABLE FULLSCREEN AND SET DEBUG SCREEN
 
-            bool Fullscreen = true;
-            // Fullscreen is true, so the ternary passes false and the window is a 1080x820
-            // windowed screen.
-            Screen.SetResolution(1080, 820, (Fullscreen ? false : true));
+            Screen.SetResolution(1080, 820, false);
 
         }
         /// <summary>
@@ -558,7 +555,7 @@ namespace _zalleVia_NeverRage
             On("NRSAUTH_Authenticate_NewUser_WithToken_CallBack", (E) => {
 
                 // RESPONSE FROM SERVER
-                loginErrorAlert.text = $"{E.data["Result"].ToString().RemoveQuotes()}"; ;
+                loginErrorAlert.text = E.data["Result"].ToString().RemoveQuotes();
                 // Uses the login fields, which hold the same values sent in the registration
                 // request.
                 playerPref.SaveUserName_SaveUserEmail(loginUserName_InputField.text, loginUserEmail_InputField.text);
