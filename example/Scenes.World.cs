@@ -214,7 +214,7 @@ namespace Example
             heavy.AddComponent<HeavyMovement>();
         }
 
-        /// <summary>M1-M11 of the design, each on an object of its own.</summary>
+        /// <summary>The small behaviours, each on an object of its own.</summary>
         static void BuildSmallBehaviours()
         {
             // The launcher's UI brain comes along; this copy gives way to it.
